@@ -1,0 +1,13 @@
+using Facebook.Unity;
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace Skeleton {
+    /// <summary>
+    /// A default FBUser has a null id and username.
+    /// </summary>
+    public struct FBUser {
+        public string id;
+        public string username;
+    }
+}
