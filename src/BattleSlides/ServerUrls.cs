@@ -1,5 +1,4 @@
 using Skeleton;
-using UnityEngine.Networking;
 using UnityEngine;
 
 namespace BattleSlides

@@ -1,6 +1,5 @@
 using Facebook.Unity;
 using UnityEngine;
-using UnityEngine.Events;
 
 namespace Skeleton {
     /// <summary>

@@ -1,0 +1,37 @@
+// Stand-in for the engine's UnityEngine.WWW: reads file:// URLs from disk at once.
+using System;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class WWW : IDisposable
+    {
+        public bool isDone = true;
+        public byte[] bytes;
+        public string error;
+
+        public WWW(string _url)
+        {
+            string path = new Uri(_url).LocalPath;
+            if (File.Exists(path))
+            {
+                bytes = File.ReadAllBytes(path);
+            }
+            else
+            {
+                bytes = new byte[0];
+                error = "not found: " + _url;
+            }
+        }
+
+        public string text
+        {
+            get { return Encoding.UTF8.GetString(bytes); }
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+}
