@@ -1,0 +1,9 @@
+namespace BattleSlides
+{
+    /// <summary>
+    /// The game's player data: Skeleton's, plus what the game adds.
+    /// </summary>
+    public class PlayerData : Skeleton.PlayerData
+    {
+    }
+}
