@@ -15,5 +15,6 @@ namespace BattleSlides
 
     public class PlayerInventoryData
     {
+        public PlayerData m_playerData;
     }
 }

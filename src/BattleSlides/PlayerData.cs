@@ -5,5 +5,6 @@ namespace BattleSlides
     /// </summary>
     public class PlayerData : Skeleton.PlayerData
     {
+        public PlayerResources resources = new PlayerResources();
     }
 }
