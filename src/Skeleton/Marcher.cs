@@ -444,8 +444,9 @@ namespace Skeleton
             }
             // Starts one voxel below the chunk, so the first cubes have samples underneath.
             Vector3 pos = new Vector3(0, -voxelSize, 0);//start here
-            // y 0 and 1 fill rows[0] and rows[1], and y 2 samples nothing. Every pass from 3 to
-            // chunkSize + 2 adds a row and builds one layer, so chunkSize 16 gives 16 layers.
+            // y 0 and 1 fill rows[0] and rows[1]. Every pass from 2 to chunkSize + 2 samples the
+            // next row up and builds a layer of cells; quads join each layer to the one before, so
+            // chunkSize 16 gives 16 layers of quads.
             for (int y = 0; y <= chunkSize + 2; y++)
             {
                 if (y == 0 || y == 1)
@@ -455,7 +456,7 @@ namespace Skeleton
                     // Raised after sampling, so the next row sits higher.
                     pos.y = (float)y * voxelSize;
                 }
-                if (y >= 3)
+                if (y >= 2)
                 {
                     rows[2].m_v = pos;
                     ComputePoints(rows[2]);
