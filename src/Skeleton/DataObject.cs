@@ -18,7 +18,7 @@ namespace Skeleton
     /// <summary>
     /// Base of the objects that go to disk and to the server as BSON.
     /// </summary>
-    public class DataObject
+    public partial class DataObject
     {
         private class IgnoreResolver : DefaultContractResolver
         {
