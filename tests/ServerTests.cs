@@ -17,12 +17,12 @@ namespace Tests
     public class ServerTests : IDisposable
     {
         private readonly FailureHandler m_handler = new FailureHandler();
+        private readonly string m_backups = Path.Combine(TestPaths.Fresh(), "backups.json");
         private Server m_server;
 
         public ServerTests()
         {
-            string root = TestPaths.Fresh();
-            File.WriteAllText(Path.Combine(root, "backups.json"), "[{'playerId': 'p1', 'name': 'Ann', 'sessionId': 's9', 'lastLogin': '2024-01-02T03:04:05Z'}, {'playerId': 'p2 & co', 'name': 'Bob'}]");
+            File.WriteAllText(m_backups, "[{'playerId': 'p1', 'name': 'Ann', 'sessionId': 's9', 'lastLogin': '2024-01-02T03:04:05Z'}, {'playerId': 'p2 & co', 'name': 'Bob'}]");
             FailureManager.Initialize(m_handler);
             FailureManager.m_retryActions.Clear();
             HttpS.ClearRedundantRetries();
@@ -43,7 +43,7 @@ namespace Tests
             probe.Start();
             int port = ((IPEndPoint)probe.LocalEndpoint).Port;
             probe.Stop();
-            m_server = Server.Start(port, Path.Combine(UnityEngine.Application.persistentDataPath, "../backups.json"), _maintenance);
+            m_server = Server.Start(port, m_backups, _maintenance);
             Environment.SetEnvironmentVariable("SERVER_BASE", "http://127.0.0.1:" + port);
             Main.m_currentGame = new GameManager();
             Config.Initialize();

@@ -7,6 +7,7 @@ namespace Skeleton
     /// </summary>
     public partial class DataObject
     {
+        // A data object that the server holds fetches itself here.
         public virtual void GetFromServer(Action<HttpC> _okCallback, Action<HttpC> _failCallback = null, Action _errorCallback = null)
         {
         }

@@ -48,7 +48,9 @@ namespace Skeleton
 
         public void Update()
         {
-            if (m_action != null && Input.GetMouseButtonDown(0))
+            // The tap is read every frame, so one made while no message is up is not kept.
+            bool tapped = Input.GetMouseButtonDown(0);
+            if (tapped && m_action != null)
             {
                 // Taken down first, so a message the action shows stays up.
                 Action action = m_action;
