@@ -32,6 +32,28 @@ namespace UnityEngine
             transform = new Transform();
             transform.gameObject = this;
         }
+
+        private List<Component> m_components = new List<Component>();
+
+        public T AddComponent<T>() where T : Component, new()
+        {
+            T component = new T();
+            component.gameObject = this;
+            m_components.Add(component);
+            return component;
+        }
+
+        public T GetComponent<T>() where T : Component
+        {
+            foreach (Component component in m_components)
+            {
+                if (component is T)
+                {
+                    return (T)component;
+                }
+            }
+            return null;
+        }
     }
 
     public class Component : Object

@@ -1,0 +1,61 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// A game object that an entity shows, such as one of its meshes.
+/// </summary>
+public class PrefabC
+{
+    public Entity p_entity;
+    public GameObject p_gameObject;
+}
+
+public static class PrefabS
+{
+    private static Dictionary<Entity, List<PrefabC>> m_components = new Dictionary<Entity, List<PrefabC>>();
+
+    /// <summary>
+    /// Puts the mesh, drawn with the material, on a new child object of the transform at the
+    /// offset. The stand-in engine draws nothing, so the camera is not kept.
+    /// </summary>
+    public static PrefabC AddMeshComponent(TransformC _tc, Vector3 _offset, Mesh _mesh, Material _material, Camera _camera)
+    {
+        GameObject go = new GameObject("Mesh");
+        go.transform.SetParent(_tc.transform);
+        go.transform.localPosition = _offset;
+        go.AddComponent<MeshFilter>().mesh = _mesh;
+        go.AddComponent<MeshRenderer>().material = _material;
+
+        PrefabC c = new PrefabC();
+        c.p_entity = _tc.p_entity;
+        c.p_gameObject = go;
+        List<PrefabC> list;
+        if (!m_components.TryGetValue(_tc.p_entity, out list))
+        {
+            list = new List<PrefabC>();
+            m_components[_tc.p_entity] = list;
+        }
+        list.Add(c);
+        return c;
+    }
+
+    /// <summary>
+    /// Forgets the entity's components; with _destroyObjects their game objects go too.
+    /// </summary>
+    public static void RemoveComponentsByEntity(Entity _entity, bool _destroyObjects)
+    {
+        List<PrefabC> list;
+        if (!m_components.TryGetValue(_entity, out list))
+        {
+            return;
+        }
+        m_components.Remove(_entity);
+        if (_destroyObjects)
+        {
+            foreach (PrefabC c in list)
+            {
+                Object.Destroy(c.p_gameObject);
+            }
+        }
+    }
+}
