@@ -83,9 +83,10 @@ namespace Tests
             Assert.Equal(80 * 60 - 4 * 375 - 4 * 112.5f, Area(m[0]), 2);
 
             // Active tab: body, shadows flush above and below with the dark side at the tab,
-            // and a bevel inside the top and the bottom edge; a second draw replaces them.
-            c = Component(200, 60);
-            c.m_drawHandler = wood.MainTabButtonActiveDrawHandler;
+            // and a bevel inside the top and the bottom edge; a second update replaces them.
+            c = new UIComponent(null, "tab");
+            c.SetSize(0.0625f, 0.03125f, RelativeTo.ScreenWidth);
+            c.SetDrawHandler(wood.MainTabButtonActiveDrawHandler);
             c.Update();
             c.Update();
             m = Meshes(c);
@@ -95,9 +96,9 @@ namespace Tests
             Color shadow = DebugDraw.HexToColor("#362515");
             Assert.Equal(shadow, m[1].colors[m[1].vertices.ToList().FindIndex(v => v.y > 0)]);
             Assert.Equal(shadow, m[2].colors[m[2].vertices.ToList().FindIndex(v => v.y < 0)]);
-            Spans(m[3], -100, 100, 30 - bevel, 30);
+            Spans(m[3], -60, 60, 30 - bevel, 30);
             Assert.Equal(DebugDraw.HexToColor("#936233"), m[3].colors[0]);
-            Spans(m[4], -100, 100, -30, -30 + bevel);
+            Spans(m[4], -60, 60, -30, -30 + bevel);
             Assert.Equal(DebugDraw.HexToColor("#593614"), m[4].colors[0]);
 
             // Divider: two bevels, each half of 0.01 x 1080 wide, facing each other.

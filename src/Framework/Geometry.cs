@@ -158,14 +158,18 @@ public class GGData
 public static class DebugDraw
 {
     /// <summary>
-    /// A rect's corners clockwise from the top left, centred on the offset; _closed repeats the
-    /// first point at the end.
+    /// A rect's corners clockwise from the top left, turned anticlockwise by _rotation degrees
+    /// and centred on the offset; _closed repeats the first point at the end.
     /// </summary>
-    public static Vector2[] GetRect(float _width, float _height, Vector3 _offset, bool _closed = false)
+    public static Vector2[] GetRect(float _width, float _height, Vector3 _offset, bool _closed = false, float _rotation = 0f)
     {
         float x = _width / 2;
         float y = _height / 2;
         Vector2[] corners = { new Vector2(-x, y), new Vector2(x, y), new Vector2(x, -y), new Vector2(-x, -y) };
+        for (int i = 0; i < 4; i++)
+        {
+            corners[i] = Quaternion.Euler(new Vector3(0f, 0f, _rotation)) * (Vector3)corners[i];
+        }
         return Outline(corners, _offset, _closed);
     }
 

@@ -13,6 +13,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public Material material;
+        public bool receiveShadows;
     }
 
     public class MeshRenderer : Renderer

@@ -1,0 +1,8 @@
+// Stand-in for the engine's UnityEngine.Time: the host sets each frame's length in seconds.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float deltaTime = 1f / 60;
+    }
+}
