@@ -129,7 +129,7 @@ namespace Tests
             Assert.Single(m_server.m_pushTokens);
 
             List<object> events = new List<object>();
-            Gameframe.EventS.AddHandler(PushNotificationManager.EVENT_MESSAGE_SOURCE, PushNotificationManager.ACTION_MESSAGE_RECEIVED, events.Add);
+            Gameframe.EventS.SubscribeToEvent(new Entity(), PushNotificationManager.EVENT_MESSAGE_SOURCE, PushNotificationManager.ACTION_MESSAGE_RECEIVED, (_e, _data) => events.Add(_data));
             Dictionary<string, string> data = new Dictionary<string, string> { { "gift", "gold" } };
             FirebaseMessaging.Receive(new FirebaseMessage { From = "a", NotificationOpened = false, Data = data });
             FirebaseMessaging.Receive(new FirebaseMessage { From = "b", NotificationOpened = true, Data = data });

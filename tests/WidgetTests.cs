@@ -152,7 +152,7 @@ namespace Tests
             EventS.SubscribeToEvent(b, "CARD", "SELECTED", (e, data) => heard.Add("b " + data));
             EventS.SubscribeToEvent(c, "CARD", "OPENED", (e, data) => heard.Add("c"));
             EventS.SubscribeToEvent(c, "SHOP", "SELECTED", (e, data) => heard.Add("c"));
-            EventS.NotifySubscribers("CARD", "SELECTED", "field_2");
+            EventS.SendEvent("CARD", "SELECTED", "field_2");
             Assert.Equal(new[] { "a field_2 True", "b field_2" }, heard);
         }
     }

@@ -3,34 +3,39 @@ using System.Collections.Generic;
 
 namespace Gameframe
 {
+    // An entity's handler for one action from one source.
+    public class EventC
+    {
+        public Entity p_entity;
+        public string p_source;
+        public string p_action;
+        public Action<EventC, object> p_handler;
+    }
+
     /// <summary>
     /// Sends events to the handlers subscribed for their source and action.
     /// </summary>
     public static class EventS
     {
-        private static Dictionary<(string, string), List<Action<object>>> m_handlers = new Dictionary<(string, string), List<Action<object>>>();
+        private static List<EventC> m_subscriptions = new List<EventC>();
 
-        /// <summary>
-        /// The store that subscriptions go to.
-        /// </summary>
-        public static void AddHandler(string _source, string _action, Action<object> _handler)
+        public static void SubscribeToEvent(Entity _entity, string _source, string _action, Action<EventC, object> _handler)
         {
-            (string, string) key = (_source, _action);
-            if (!m_handlers.ContainsKey(key))
-            {
-                m_handlers[key] = new List<Action<object>>();
-            }
-            m_handlers[key].Add(_handler);
+            EventC c = new EventC();
+            c.p_entity = _entity;
+            c.p_source = _source;
+            c.p_action = _action;
+            c.p_handler = _handler;
+            m_subscriptions.Add(c);
         }
 
         public static void SendEvent(string _source, string _action, object _data)
         {
-            List<Action<object>> handlers;
-            if (m_handlers.TryGetValue((_source, _action), out handlers))
+            foreach (EventC c in m_subscriptions.ToArray())
             {
-                foreach (Action<object> handler in handlers.ToArray())
+                if (c.p_source == _source && c.p_action == _action)
                 {
-                    handler(_data);
+                    c.p_handler(c, _data);
                 }
             }
         }
