@@ -65,6 +65,7 @@ namespace Tests
         {
             UnityEngine.Input.Tap();
             FailureManager.Update();
+            UnityEngine.Time.frameCount++;
         }
 
         private static HttpC Answered(int _status, string _body, string _playError)
