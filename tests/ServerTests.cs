@@ -24,8 +24,6 @@ namespace Tests
         {
             File.WriteAllText(m_backups, "[{'playerId': 'p1', 'name': 'Ann', 'sessionId': 's9', 'lastLogin': '2024-01-02T03:04:05Z'}, {'playerId': 'p2 & co', 'name': 'Bob'}]");
             FailureManager.Initialize(m_handler);
-            FailureManager.m_retryActions.Clear();
-            HttpS.ClearRedundantRetries();
         }
 
         public void Dispose()
@@ -36,17 +34,9 @@ namespace Tests
             }
         }
 
-        // Starts the stand-in on a free loopback port and points the game's configuration at it.
         private void Serve(bool _maintenance)
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            m_server = Server.Start(port, m_backups, _maintenance);
-            Environment.SetEnvironmentVariable("SERVER_BASE", "http://127.0.0.1:" + port);
-            Main.m_currentGame = new GameManager();
-            Config.Initialize();
+            m_server = TestPaths.Serve(m_backups, _maintenance);
         }
 
         // Steps HttpS as frames until _done.
@@ -131,10 +121,13 @@ namespace Tests
 
             List<object> events = new List<object>();
             Gameframe.EventS.SubscribeToEvent(new Entity(), PushNotificationManager.EVENT_MESSAGE_SOURCE, PushNotificationManager.ACTION_MESSAGE_RECEIVED, (_e, _data) => events.Add(_data));
+            Dictionary<string, string> closed = new Dictionary<string, string> { { "gift", "gems" } };
             Dictionary<string, string> data = new Dictionary<string, string> { { "gift", "gold" } };
-            FirebaseMessaging.Receive(new FirebaseMessage { From = "a", NotificationOpened = false, Data = data });
+            FirebaseMessaging.Receive(new FirebaseMessage { From = "a", NotificationOpened = false, Data = closed });
             FirebaseMessaging.Receive(new FirebaseMessage { From = "b", NotificationOpened = true, Data = data });
-            Assert.Equal(new object[] { data }, events);
+            // Earlier tests' starts subscribed too, so each handler hears it once.
+            Assert.NotEmpty(events);
+            Assert.All(events, _e => Assert.Same(data, _e));
         }
 
         [Fact]

@@ -1,5 +1,10 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using BattleSlides;
+using GameServer;
+using Skeleton;
 using Xunit;
 
 // The game's state is static, so the tests run one at a time.
@@ -19,7 +24,26 @@ namespace Tests
             Directory.CreateDirectory(Path.Combine(root, "streaming"));
             UnityEngine.Application.persistentDataPath = Path.Combine(root, "persistent");
             UnityEngine.Application.streamingAssetsPath = "file://" + Path.Combine(root, "streaming");
+            // No message or paused queue is left from an earlier test.
+            FailureManager.m_retryActions.Clear();
+            HttpS.ClearRedundantRetries();
             return root;
+        }
+
+        /// <summary>
+        /// Starts the server's stand-in on a free loopback port and points the game's configuration at it.
+        /// </summary>
+        public static Server Serve(string _backups, bool _maintenance)
+        {
+            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            Server server = Server.Start(port, _backups, _maintenance);
+            Environment.SetEnvironmentVariable("SERVER_BASE", "http://127.0.0.1:" + port);
+            Main.m_currentGame = new GameManager();
+            Config.Initialize();
+            return server;
         }
 
         /// <summary>
