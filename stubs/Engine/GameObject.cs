@@ -16,6 +16,15 @@ namespace UnityEngine
                 go.transform.SetParent(null);
             }
         }
+
+        // A new object of the original's name at the position (the art is missing: nothing to copy).
+        public static GameObject Instantiate(GameObject _original, Vector3 _position, Quaternion _rotation)
+        {
+            GameObject go = new GameObject(_original.name);
+            go.transform.position = _position;
+            go.transform.localRotation = _rotation;
+            return go;
+        }
     }
 
     public class GameObject : Object

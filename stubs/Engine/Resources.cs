@@ -14,6 +14,10 @@ namespace UnityEngine
 
     public class Shader : Object
     {
+        public static Shader Find(string _name)
+        {
+            return new Shader { name = _name };
+        }
     }
 
     public class Material : Object
