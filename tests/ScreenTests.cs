@@ -179,13 +179,13 @@ namespace Tests
             Assert.Equal(new[]
             {
                 "Resources GOLD +65",
-                "Duplicate BATTLESLIDE desert EPIC Duplicate +15",
-                "Duplicate UNIT knights EPIC Duplicate +20",
-                "Portrait PORTRAIT RARE",
-                "Skin SKIN knight_gold RARE",
-                "Slide BATTLESLIDE desert RARE",
-                "Unit UNIT knights RARE",
-                "Unit UNIT knights RARE"
+                "Duplicate BATTLESLIDE desert GOLD Duplicate +15",
+                "Duplicate UNIT knights GOLD Duplicate +20",
+                "Portrait PORTRAIT SILVER",
+                "Skin SKIN knight_gold SILVER",
+                "Slide BATTLESLIDE desert SILVER",
+                "Unit UNIT knights SILVER",
+                "Unit UNIT knights SILVER"
             }, seen);
             Assert.Equal(new[] { "7", "6", "5", "4", "3", "2", "1", "0" }, counts);
             Assert.Equal("Open_empty", All(block).OfType<UISpine>().Single().m_animation);

@@ -201,26 +201,15 @@ namespace BattleSlides
             return TweenS.AddTransformTween(_text.m_TC, TweenedProperty.Scale, TweenStyle.ElasticOut, Vector3.zero, Vector3.one, 0.3f, _delay, true);
         }
 
+        // The rarity's key, which yc.__ translates.
         public string GetRarityString(PlayerInventoryItem _item)
         {
-            return RarityString(_item.rarity);
+            return _item.rarity;
         }
 
         public string GetRarityStringFromInfo(ItemConversionInfo _info)
         {
-            return RarityString(_info.rarity);
-        }
-
-        // The shown name of a rarity (a key that yc.__ translates).
-        private static string RarityString(string _rarity)
-        {
-            switch (_rarity)
-            {
-                case "bronze": return "Common";
-                case "silver": return "Rare";
-                case "gold": return "Epic";
-                default: return _rarity;
-            }
+            return _info.rarity;
         }
     }
 
