@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor, WindowsEditor, LinuxEditor, IPhonePlayer, Android
+        IPhonePlayer, Android
     }
 
     public static class Application

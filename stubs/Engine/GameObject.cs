@@ -89,11 +89,6 @@ namespace UnityEngine
             get { return this; }
         }
 
-        public int childCount
-        {
-            get { return children.Count; }
-        }
-
         // World position: the parents' scales and offsets applied (rotation is left out).
         public Vector3 position
         {
@@ -117,11 +112,6 @@ namespace UnityEngine
             {
                 parent.children.Add(this);
             }
-        }
-
-        public Transform GetChild(int _index)
-        {
-            return children[_index];
         }
 
         private static Vector3 Divide(Vector3 _a, Vector3 _b)

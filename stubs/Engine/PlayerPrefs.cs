@@ -34,14 +34,5 @@ namespace UnityEngine
             Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllText(FilePath, JsonSerializer.Serialize(prefs));
         }
-
-        public static bool HasKey(string _key)
-        {
-            return Read().ContainsKey(_key);
-        }
-
-        public static void Save()
-        {
-        }
     }
 }

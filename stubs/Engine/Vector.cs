@@ -101,12 +101,6 @@ namespace UnityEngine
 
         public static float Distance(Vector3 _a, Vector3 _b) { return (_a - _b).magnitude; }
 
-        public static Vector3 Lerp(Vector3 _a, Vector3 _b, float _t)
-        {
-            _t = Math.Clamp(_t, 0f, 1f);
-            return LerpUnclamped(_a, _b, _t);
-        }
-
         public static Vector3 LerpUnclamped(Vector3 _a, Vector3 _b, float _t) { return _a + (_b - _a) * _t; }
 
         public static Vector3 Scale(Vector3 _a, Vector3 _b) { return new Vector3(_a.x * _b.x, _a.y * _b.y, _a.z * _b.z); }

@@ -9,20 +9,11 @@ namespace UnityEngine
     {
         public bool isDone = true;
         public byte[] bytes;
-        public string error;
 
         public WWW(string _url)
         {
             string path = new Uri(_url).LocalPath;
-            if (File.Exists(path))
-            {
-                bytes = File.ReadAllBytes(path);
-            }
-            else
-            {
-                bytes = new byte[0];
-                error = "not found: " + _url;
-            }
+            bytes = File.Exists(path) ? File.ReadAllBytes(path) : new byte[0];
         }
 
         public string text
