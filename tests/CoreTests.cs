@@ -109,6 +109,7 @@ namespace Tests
             {
                 CultureInfo.CurrentCulture = culture;
             }
+            Assert.True(LanguageManager.isInitialized);
             Assert.Equal("pt-BR", LanguageManager.currentLocale);
             Assert.Equal("pt-BR", Settings.language);
             Assert.Equal("Gold", yc.__("Gold"));
@@ -121,6 +122,9 @@ namespace Tests
             // A stored language wins over the device's.
             LanguageManager.Initialize();
             Assert.Equal("fr-FR", LanguageManager.currentLocale);
+
+            LanguageManager.DeInitialize(null);
+            Assert.False(LanguageManager.isInitialized);
         }
 
         [Fact]

@@ -75,6 +75,7 @@ namespace Skeleton
 			if (downloadedLanguages != null)
 			{
 				I18n.Configure(downloadedLanguages, currentLocale, model.translations, true);
+				m_initialized = true;
 			}
 		}
 
