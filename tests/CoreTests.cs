@@ -173,6 +173,14 @@ namespace Tests
             FileVersions.AddFileVersion("c.txt", "1.2");
             File.WriteAllText(Path.Combine(m_root, "streaming", "c.txt"), "x");
             Assert.Null(StreamingAssetManager.GetStreamingAssetPath("c.txt"));
+
+            // A plain folder, as on iOS, gives the bundled file when it is there.
+            UnityEngine.Application.platform = UnityEngine.RuntimePlatform.IPhonePlayer;
+            UnityEngine.Application.streamingAssetsPath = Path.Combine(m_root, "streaming");
+            File.WriteAllText(Path.Combine(m_root, "streaming", "d.txt"), "d");
+            StreamingAssetManager.SaveTextAndReturnContents(StreamingAssetManager.GetStreamingAssetPath("d.txt"), "d.txt", out text);
+            Assert.Equal(new[] { "d" }, text);
+            Assert.Null(StreamingAssetManager.GetStreamingAssetPath("e.txt"));
         }
 
         [Fact]

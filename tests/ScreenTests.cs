@@ -73,6 +73,11 @@ namespace Tests
             UICRankProgressBar firstBar = All(block).OfType<UICRankProgressBar>().Single();
             for (int i = 0; i < 80; i++)
             {
+                // A tap while the bar fills does not end the screen before its rank-up.
+                if (rp.Count > 0 && rp[rp.Count - 1] == "+3")
+                {
+                    block.ContinueFlow();
+                }
                 Frames(1);
                 gold.Add(Texts(block)[0]);
                 rp.Add(Texts(block)[1]);

@@ -214,6 +214,11 @@ namespace Tests
             FailureManager.ThrowInformativeServerException(Answered(503, "", "UNKNOWN"), () => { });
             Assert.Equal("Maintenance", m_handler.m_title);
 
+            // Without a play_error header the plain message offers the retry.
+            HttpC bare = Answered(500, "", null);
+            bare.request.Response.Headers.Clear();
+            FailureManager.ThrowInformativeServerException(bare, () => { });
+            Assert.Equal("Connection error", m_handler.m_title);
         }
 
         [Fact]

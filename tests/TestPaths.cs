@@ -24,6 +24,7 @@ namespace Tests
             Directory.CreateDirectory(Path.Combine(root, "streaming"));
             UnityEngine.Application.persistentDataPath = Path.Combine(root, "persistent");
             UnityEngine.Application.streamingAssetsPath = "file://" + Path.Combine(root, "streaming");
+            UnityEngine.Application.platform = UnityEngine.RuntimePlatform.Android;
             // No message or paused queue is left from an earlier test.
             FailureManager.m_retryActions.Clear();
             HttpS.ClearRedundantRetries();

@@ -138,7 +138,7 @@ namespace BattleSlides
 			// m_duplicateTween is overwritten by each call, so it ends up holding the alpha tween.
 			// Only that one gets the alpha properties below. Cleanup stays complete because it
 			// removes every tween on the badge's entity.
-			m_duplicateTween = TweenS.AddTransformTween(m_duplicateText.m_TC, TweenedProperty.Rotation, TweenStyle.Linear, Vector3.one * -4f, Vector3.one * 4f, 0.3f, 0.2f + m_tweenCommonDelay, false);
+			m_duplicateTween = TweenS.AddTransformTween(m_duplicateText.m_TC, TweenedProperty.Rotation, TweenStyle.Linear, Vector3.forward * -4f, Vector3.forward * 4f, 0.3f, 0.2f + m_tweenCommonDelay, false);
 			m_duplicateTween = TweenS.AddTransformTween(m_duplicateText.m_TC, TweenedProperty.Scale, TweenStyle.CubicIn, 2.25f * Vector3.one, 0.8f * Vector3.one, 0.3f, 0.2f + m_tweenCommonDelay, false);
 			// Starts at 0.5 s, exactly when the 0.3 s scale-down that began at 0.2 s ends, so the
 			// bounce follows it without a gap.
@@ -335,7 +335,11 @@ namespace BattleSlides
 				TweenS.RemoveComponent(m_coinAmountTween);
 				m_coinAmountTween = null;
 			}
-			InstantiateRewardAmount();
+			// The pile's animation may already have made the amount label.
+			if (m_amountText == null)
+			{
+				InstantiateRewardAmount();
+			}
 			m_duplicateTweensAreRunning = false;
 		}
 	}

@@ -6,8 +6,8 @@ namespace BattleSlides
 {
     /// <summary>
     /// Post-match summary shown in stages: the blocks scale in, then gold counts up, then the RP
-    /// bar fills. ContinueFlow skips the stage that is running, and once nothing is running it
-    /// fires the end listener.
+    /// bar fills. ContinueFlow skips the intro or the gold count, waits while the RP stage runs,
+    /// and once nothing is running it fires the end listener.
     /// </summary>
     public class UIBlockBattleResults : Skeleton.UIBlock
     {
@@ -27,6 +27,7 @@ namespace BattleSlides
         private int m_rpPointReward;
         private int m_playerStartRp;
         private bool m_rankUp = false;
+        private bool m_rpIncreaseRunning = false;
 
         private float m_bgTweenInDuration = 0.125f;
         private float m_tweenInDurationRpCanvas = 0.15f;
@@ -264,6 +265,8 @@ namespace BattleSlides
 
         private void StartRPIncrease()
         {
+            // The RP stage runs until the shown gain reaches the reward.
+            m_rpIncreaseRunning = m_rpPointReward != 0;
             // This is a one-shot timer that removes itself, giving a 0.1 s pause between the gold
             // and RP stages.
             TimerS.AddComponent(m_progressCanvas.m_entity, string.Empty, m_progressAnimationDelay, 0f, false, (TimerC _c) =>
@@ -280,8 +283,8 @@ namespace BattleSlides
         }
 
         /// <summary>
-        /// Call this on input. Each call either finishes the current stage at once or, once all
-        /// stages are done, ends the block.
+        /// Call this on input. Each call either finishes the intro or the gold count at once or,
+        /// once all stages are done, ends the block; during the RP stage it does nothing.
         /// </summary>
         public void ContinueFlow()
         {
@@ -306,7 +309,7 @@ namespace BattleSlides
                 EndGoldIncrease();
                 StartRPIncrease();
             }
-            else if (m_endListener != null)
+            else if (m_endListener != null && !m_rpIncreaseRunning)
             {
                 m_endListener(m_rankUp);
                 // Cleared so the end listener fires at most once; UpdateRpText can also fire it
@@ -421,6 +424,7 @@ namespace BattleSlides
         private void UpdateRpText(int _newValue)
         {
             int rpGain = _newValue - m_playerStartRp;
+            m_rpIncreaseRunning = rpGain != m_rpPointReward;
 
             // Under autoplay the block ends by itself once the shown gain reaches the full reward.
             if(GameManager.GetAutoplayEnabled())
@@ -466,6 +470,8 @@ namespace BattleSlides
             m_playerStartRp = _overflow - m_rpPointReward;
 
             m_rankUp = true;
+            // At MaxRank no new bar takes the overflow, so the RP stage ends here.
+            m_rpIncreaseRunning = m_battleResultData.playerRank < GameManager.MaxRank();
 
             if (m_rankIconCanvas != null)
             {

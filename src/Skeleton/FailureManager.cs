@@ -115,9 +115,13 @@ namespace Skeleton
 
 		public static void ShowErrorMessage (HttpC _c, Action _retryAction)
 		{
-			// The response must carry a play_error header; the dictionary indexer throws if the
-			// key is absent.
+			// A response without a play_error header gets the generic message.
 			Dictionary<string, List<string>> headers = _c.request.Response.Headers;
+			if (!headers.ContainsKey("play_error"))
+			{
+				m_handler.ShowMessage(_retryAction);
+				return;
+			}
 
 			foreach (string error in headers["play_error"])
 			{

@@ -41,7 +41,8 @@ namespace Skeleton
 
 				filepath = Path.Combine(Application.streamingAssetsPath, fileName);
 
-				if (filepath.Contains("file:///") == false)
+				// A plain local path, as on iOS and desktop, is read as it is.
+				if (filepath.Contains("file:///") == false && Path.IsPathRooted(filepath) == false)
 				{
 					return null;
 				}
