@@ -112,12 +112,12 @@ namespace Tests
             Assert.True(LanguageManager.isInitialized);
             Assert.Equal("pt-BR", LanguageManager.currentLocale);
             Assert.Equal("pt-BR", Settings.language);
-            Assert.Equal("Gold", yc.__("Gold"));
-            Assert.Equal("Silver", yc.__("Silver"));
+            Assert.Equal("Gold", Translation.__("Gold"));
+            Assert.Equal("Silver", Translation.__("Silver"));
             Assert.Equal(new[] { "en-US", "fr-FR" }, Sorted(I18n.availableLocales));
 
             LanguageManager.SetLocale("fr-FR");
-            Assert.Equal("Or", yc.__("Gold"));
+            Assert.Equal("Or", Translation.__("Gold"));
 
             // A stored language wins over the device's.
             LanguageManager.Initialize();

@@ -60,7 +60,7 @@ namespace Tests
             Assert.True(File.Exists(Path.Combine(persistent, ".skdid")));
             Assert.True(File.Exists(Path.Combine(persistent, "Downloads", "en-US.i18n")));
             Assert.Equal(PreciseLocale.GetLanguageID().Replace('_', '-'), LanguageManager.currentLocale);
-            Assert.Equal("Battlefield", yc.__("battleslide"));
+            Assert.Equal("Battlefield", Translation.__("battleslide"));
             Assert.Null(Settings.deviceToken);
             Frames(main, () => Settings.deviceToken != null);
             Assert.Single(m_server.m_pushTokens);

@@ -114,15 +114,15 @@ namespace BattleSlides
 		{
 			// Stays true until the pile's bounce ends or RemoveTweensAndSetToFinalPositions runs.
 			m_duplicateTweensAreRunning = true;
-			m_itemCathegoryText = new UICTextFitted(m_infoTextsCanvas, yc.__(m_info.itemType).ToUpper(), BSUIConfig.GetRewardCategoryFontData());
+			m_itemCathegoryText = new UICTextFitted(m_infoTextsCanvas, Translation.__(m_info.itemType).ToUpper(), BSUIConfig.GetRewardCategoryFontData());
 			m_itemCathegoryText.SetHeight(0.1f, RelativeTo.ParentWidth);
 			m_itemCathegoryText.SetWidth(8f, RelativeTo.OwnHeight);
 			m_itemCathegoryText.SetVerticalAlign(0.9f);
-			m_itemNameText = new UICTextFitted(m_infoTextsCanvas, yc.__(m_info.item), BSUIConfig.GetBannerNameFontData());
+			m_itemNameText = new UICTextFitted(m_infoTextsCanvas, Translation.__(m_info.item), BSUIConfig.GetBannerNameFontData());
 			m_itemNameText.SetHeight(0.145f, RelativeTo.ParentWidth);
 			m_itemNameText.SetWidth(12f, RelativeTo.OwnHeight);
 			m_itemNameText.SetVerticalAlign(0.085f);
-			m_itemRarityText = new UICTextFitted(m_infoTextsCanvas, yc.__(GetRarityStringFromInfo(m_info)).ToUpper(), BSUIConfig.GetRarityFontData(m_info.rarity));
+			m_itemRarityText = new UICTextFitted(m_infoTextsCanvas, Translation.__(GetRarityStringFromInfo(m_info)).ToUpper(), BSUIConfig.GetRarityFontData(m_info.rarity));
 			m_itemRarityText.SetHeight(0.05f, RelativeTo.ParentWidth);
 			m_itemRarityText.SetWidth(8f, RelativeTo.OwnHeight);
 			m_itemRarityText.SetVerticalAlign(0.975f);
@@ -369,11 +369,11 @@ namespace BattleSlides
 
 		public override void OnRewardTweenInFinished()
 		{
-			UICTextFitted uICTextFitted = new UICTextFitted(m_infoTextsCanvas, yc.__(m_item.category).ToUpper(), BSUIConfig.GetRewardCategoryFontData());
+			UICTextFitted uICTextFitted = new UICTextFitted(m_infoTextsCanvas, Translation.__(m_item.category).ToUpper(), BSUIConfig.GetRewardCategoryFontData());
 			uICTextFitted.SetHeight(0.1f, RelativeTo.ParentWidth);
 			uICTextFitted.SetWidth(8f, RelativeTo.OwnHeight);
 			uICTextFitted.SetVerticalAlign(0.9f);
-			UICTextFitted uICTextFitted2 = new UICTextFitted(m_infoTextsCanvas, yc.__(GetRarityString(m_item)).ToUpper(), BSUIConfig.GetRarityFontData(m_item.rarity));
+			UICTextFitted uICTextFitted2 = new UICTextFitted(m_infoTextsCanvas, Translation.__(GetRarityString(m_item)).ToUpper(), BSUIConfig.GetRarityFontData(m_item.rarity));
 			uICTextFitted2.SetHeight(0.05f, RelativeTo.ParentWidth);
 			uICTextFitted2.SetWidth(8f, RelativeTo.OwnHeight);
 			uICTextFitted2.SetVerticalAlign(0.975f);
@@ -423,15 +423,15 @@ namespace BattleSlides
 
 		public override void OnRewardTweenInFinished()
 		{
-			m_itemCathegoryText = new UICTextFitted(m_infoTextsCanvas, yc.__(m_item.category).ToUpper(), BSUIConfig.GetRewardCategoryFontData());
+			m_itemCathegoryText = new UICTextFitted(m_infoTextsCanvas, Translation.__(m_item.category).ToUpper(), BSUIConfig.GetRewardCategoryFontData());
 			m_itemCathegoryText.SetHeight(0.1f, RelativeTo.ParentWidth);
 			m_itemCathegoryText.SetWidth(8f, RelativeTo.OwnHeight);
 			m_itemCathegoryText.SetVerticalAlign(0.9f);
-			m_itemNameText = new UICTextFitted(m_infoTextsCanvas, yc.__(m_item.name), BSUIConfig.GetBannerNameFontData());
+			m_itemNameText = new UICTextFitted(m_infoTextsCanvas, Translation.__(m_item.name), BSUIConfig.GetBannerNameFontData());
 			m_itemNameText.SetHeight(0.145f, RelativeTo.ParentWidth);
 			m_itemNameText.SetWidth(12f, RelativeTo.OwnHeight);
 			m_itemNameText.SetVerticalAlign(0.095f);
-			m_itemRarityText = new UICTextFitted(m_infoTextsCanvas, yc.__(GetRarityString(m_item)).ToUpper(), BSUIConfig.GetRarityFontData(m_item.rarity));
+			m_itemRarityText = new UICTextFitted(m_infoTextsCanvas, Translation.__(GetRarityString(m_item)).ToUpper(), BSUIConfig.GetRarityFontData(m_item.rarity));
 			m_itemRarityText.SetHeight(0.05f, RelativeTo.ParentWidth);
 			m_itemRarityText.SetWidth(8f, RelativeTo.OwnHeight);
 			m_itemRarityText.SetVerticalAlign(0.975f);
@@ -460,15 +460,15 @@ namespace BattleSlides
 
 		public override void OnRewardTweenInFinished()
 		{
-			m_itemCathegoryText = new UICTextFitted(m_infoTextsCanvas, yc.__(m_item.category).ToUpper(), BSUIConfig.GetRewardCategoryFontData());
+			m_itemCathegoryText = new UICTextFitted(m_infoTextsCanvas, Translation.__(m_item.category).ToUpper(), BSUIConfig.GetRewardCategoryFontData());
 			m_itemCathegoryText.SetHeight(0.1f, RelativeTo.ParentWidth);
 			m_itemCathegoryText.SetWidth(8f, RelativeTo.OwnHeight);
 			m_itemCathegoryText.SetVerticalAlign(0.9f);
-			m_itemNameText = new UICTextFitted(m_infoTextsCanvas, yc.__(m_item.name), BSUIConfig.GetBannerNameFontData());
+			m_itemNameText = new UICTextFitted(m_infoTextsCanvas, Translation.__(m_item.name), BSUIConfig.GetBannerNameFontData());
 			m_itemNameText.SetHeight(0.145f, RelativeTo.ParentWidth);
 			m_itemNameText.SetWidth(12f, RelativeTo.OwnHeight);
 			m_itemNameText.SetVerticalAlign(0.095f);
-			m_itemRarityText = new UICTextFitted(m_infoTextsCanvas, yc.__(GetRarityString(m_item)).ToUpper(), BSUIConfig.GetRarityFontData(m_item.rarity));
+			m_itemRarityText = new UICTextFitted(m_infoTextsCanvas, Translation.__(GetRarityString(m_item)).ToUpper(), BSUIConfig.GetRarityFontData(m_item.rarity));
 			m_itemRarityText.SetHeight(0.05f, RelativeTo.ParentWidth);
 			m_itemRarityText.SetWidth(8f, RelativeTo.OwnHeight);
 			m_itemRarityText.SetVerticalAlign(0.975f);
@@ -502,16 +502,16 @@ namespace BattleSlides
 
 		public override void OnRewardTweenInFinished()
 		{
-			m_itemCathegoryText = new UICTextFitted(m_infoTextsCanvas, yc.__(m_item.category).ToUpper(), BSUIConfig.GetRewardCategoryFontData());
+			m_itemCathegoryText = new UICTextFitted(m_infoTextsCanvas, Translation.__(m_item.category).ToUpper(), BSUIConfig.GetRewardCategoryFontData());
 			m_itemCathegoryText.SetHeight(0.1f, RelativeTo.ParentWidth);
 			m_itemCathegoryText.SetWidth(8f, RelativeTo.OwnHeight);
 			m_itemCathegoryText.SetVerticalAlign(0.9f);
 			// The name label shows the unit group's name, not the item's name.
-			m_itemNameText = new UICTextFitted(m_infoTextsCanvas, yc.__(m_unitGroup.name), BSUIConfig.GetBannerNameFontData());
+			m_itemNameText = new UICTextFitted(m_infoTextsCanvas, Translation.__(m_unitGroup.name), BSUIConfig.GetBannerNameFontData());
 			m_itemNameText.SetHeight(0.145f, RelativeTo.ParentWidth);
 			m_itemNameText.SetWidth(12f, RelativeTo.OwnHeight);
 			m_itemNameText.SetVerticalAlign(0.095f);
-			m_itemRarityText = new UICTextFitted(m_infoTextsCanvas, yc.__(GetRarityString(m_item)).ToUpper(), BSUIConfig.GetRarityFontData(m_item.rarity));
+			m_itemRarityText = new UICTextFitted(m_infoTextsCanvas, Translation.__(GetRarityString(m_item)).ToUpper(), BSUIConfig.GetRarityFontData(m_item.rarity));
 			m_itemRarityText.SetHeight(0.05f, RelativeTo.ParentWidth);
 			m_itemRarityText.SetWidth(8f, RelativeTo.OwnHeight);
 			m_itemRarityText.SetVerticalAlign(0.975f);
@@ -553,7 +553,7 @@ namespace BattleSlides
 
 		public override void OnRewardTweenInFinished()
 		{
-			m_itemCathegoryText = new UICTextFitted(m_infoTextsCanvas, yc.__(m_resourceName).ToUpper(), BSUIConfig.GetRewardCategoryFontData());
+			m_itemCathegoryText = new UICTextFitted(m_infoTextsCanvas, Translation.__(m_resourceName).ToUpper(), BSUIConfig.GetRewardCategoryFontData());
 			m_itemCathegoryText.SetHeight(0.1f, RelativeTo.ParentWidth);
 			m_itemCathegoryText.SetWidth(8f, RelativeTo.OwnHeight);
 			m_itemCathegoryText.SetVerticalAlign(0.9f);

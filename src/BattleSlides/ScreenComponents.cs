@@ -201,7 +201,7 @@ namespace BattleSlides
             return TweenS.AddTransformTween(_text.m_TC, TweenedProperty.Scale, TweenStyle.ElasticOut, Vector3.zero, Vector3.one, 0.3f, _delay, true);
         }
 
-        // The rarity's key, which yc.__ translates.
+        // The rarity's key, which Translation.__ translates.
         public string GetRarityString(PlayerInventoryItem _item)
         {
             return _item.rarity;

@@ -224,7 +224,7 @@ namespace BattleSlides
                 }
                 else
                 {
-                    text = yc.__("MAX");
+                    text = Translation.__("MAX");
                 }
 
                 UICTextFitted rankText = new UICTextFitted(rankShield.m_rankTextCanvas, text, BSUIConfig.GetBannerRankFontData(_rank));

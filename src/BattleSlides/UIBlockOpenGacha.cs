@@ -194,7 +194,7 @@ namespace BattleSlides
 
             if (m_coinReward > 0)
             {
-                m_currentReward = new UICGachaRewardResources(m_rewardCanvas, m_coinReward, yc.__("Gold").ToUpper(), "resource_gold_pile", BSUIConfig.GetGoldFontData());
+                m_currentReward = new UICGachaRewardResources(m_rewardCanvas, m_coinReward, Translation.__("Gold").ToUpper(), "resource_gold_pile", BSUIConfig.GetGoldFontData());
                 m_coinReward = 0;
             }
             else if(m_duplicatesLeftInGacha > 0)

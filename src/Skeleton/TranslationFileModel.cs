@@ -23,9 +23,9 @@ namespace Skeleton
     }
 
     /// <summary>
-    /// Translation shorthand: yc.__("Gold").
+    /// Translation shorthand: Translation.__("Gold").
     /// </summary>
-    public static class yc
+    public static class Translation
     {
         public static string __(string _key)
         {
