@@ -1,3 +1,4 @@
+using ChipmunkEditor;
 using UnityEngine;
 
 /// <summary>
@@ -5,12 +6,12 @@ using UnityEngine;
 /// </summary>
 public class CollisionHandlers
 {
-    public static uint CP_LAYER_UNIT = 17u;
-    public static uint CP_LAYER_GROUND = 272u;
-    public static uint CP_QUERY_UNITS_ONLY = 1u;
-    public static uint CP_LAYER_ALL = 286331153u;
-    public static uint CP_LAYER_AG = 257u;
-    public static uint CP_LAYER_AUTODECOS = 268435456u;
+    public static uint CP_LAYER_UNIT = (uint)CollisionLayers.CP_LAYER_UNIT;
+    public static uint CP_LAYER_GROUND = (uint)CollisionLayers.CP_LAYER_GROUND;
+    public static uint CP_QUERY_UNITS_ONLY = (uint)CollisionLayers.CP_QUERY_UNITS_ONLY;
+    public static uint CP_LAYER_ALL = (uint)CollisionLayers.CP_LAYER_ALL;
+    public static uint CP_LAYER_AG = (uint)CollisionLayers.CP_LAYER_AG;
+    public static uint CP_LAYER_AUTODECOS = (uint)CollisionLayers.CP_LAYER_AUTODECOS;
 
     public CollisionHandlers()
     {

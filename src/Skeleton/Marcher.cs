@@ -47,12 +47,12 @@ namespace Skeleton
         /// A corner whose density lies within 0.0001 of zero is used as the crossing point itself
         /// instead of a point along the edge.
         /// </summary>
-        public static float TOLERANCE_DENSITY = (float)0.0001;
+        public static float TOLERANCE_DENSITY = 0.0001f;
         /// <summary>
         /// An edge counts as spanning an axis only when its corners differ by more than 0.0001
         /// along it.
         /// </summary>
-        public static float TOLERANCE_COORD = (float)0.0001;
+        public static float TOLERANCE_COORD = 0.0001f;
         #endregion
 
         #region varibles localized for speed
@@ -381,8 +381,7 @@ namespace Skeleton
                     else //average method
                     {
                         vertlist[i] = new Vertex();
-                        Vector3 vertPos;
-                        vertPos = new Vector3();
+                        Vector3 vertPos = new Vector3();
                         // The vertex is not interpolated; it sits halfway along the edge. For
                         // example, corner x 4 with direction 1 and voxelSize 1 gives x 4.5.
                         vertPos.x = corners[p1].m_v.x + ((0.5f) * edgeDirection[i, 0] * voxelSize);
@@ -454,13 +453,13 @@ namespace Skeleton
                     rows[y].m_v = pos;
                     ComputePoints(rows[y]);
                     // Raised after sampling, so the next row sits higher.
-                    pos.y = (float)y * voxelSize;
+                    pos.y = y * voxelSize;
                 }
                 if (y >= 2)
                 {
                     rows[2].m_v = pos;
                     ComputePoints(rows[2]);
-                    pos.y = (float)y * voxelSize;
+                    pos.y = y * voxelSize;
 
                     // Each corner's y offset chooses the row it is read from, and the resulting
                     // cube vertices are stored in rows[1].
@@ -494,7 +493,7 @@ namespace Skeleton
                     // point's x is m_offset.x * voxelSize, the chunk's edge. The y value is taken
                     // from row.m_v.y as is.
                     row.m_points[(x * Row.m_size) + z].m_v =
-                        new Vector3((row.m_v.x + (float)x - 1) * voxelSize, row.m_v.y, (row.m_v.z + (float)z - 1) * voxelSize)
+                        new Vector3((row.m_v.x + x - 1) * voxelSize, row.m_v.y, (row.m_v.z + z - 1) * voxelSize)
                         + m_chunk.m_offset*voxelSize;
                     row.m_points[(x * Row.m_size) + z].m_density = VoxelEngine.DensityAt(row.m_points[(x * Row.m_size) + z].m_v);
                     row.m_points[(x * Row.m_size) + z].m_material = VoxelEngine.MaterialAt(row.m_points[(x * Row.m_size) + z].m_v);
@@ -536,7 +535,7 @@ namespace Skeleton
             }
         }
 
-        static int MAx_ITERATIONS = 50;
+        static int MAX_ITERATIONS = 50;
         /// <summary>
         /// Precondition: m_tempCorners holds the eight corners of this vertex's cube, as
         /// ComputeCubes left them.
@@ -565,18 +564,17 @@ namespace Skeleton
                 {
                     // This is the edge vector between the two corners. Only the axes along which
                     // they differ are interpolated.
-                    Vector3 voxelSize = m_tempCorners[p1].m_v - m_tempCorners[p2].m_v;
-                    Vector3 intersection;
-                    intersection = new Vector3();
-                    if (System.Math.Abs(voxelSize.x) > TOLERANCE_COORD)
+                    Vector3 edge = m_tempCorners[p1].m_v - m_tempCorners[p2].m_v;
+                    Vector3 intersection = new Vector3();
+                    if (System.Math.Abs(edge.x) > TOLERANCE_COORD)
                     {
                         intersectxAxis(m_tempCorners[p1], m_tempCorners[p2], ref intersection);
                     }
-                    if (System.Math.Abs(voxelSize.y) > TOLERANCE_COORD)
+                    if (System.Math.Abs(edge.y) > TOLERANCE_COORD)
                     {
                         intersectyAxis(m_tempCorners[p1], m_tempCorners[p2], ref intersection);
                     }
-                    if (System.Math.Abs(voxelSize.z) > TOLERANCE_COORD)
+                    if (System.Math.Abs(edge.z) > TOLERANCE_COORD)
                     {
                         intersectzAxis(m_tempCorners[p1], m_tempCorners[p2], ref intersection);
                     }
@@ -625,7 +623,7 @@ namespace Skeleton
             // The search starts from the mass point, the mean of the crossing points.
             result /= numPoints;
 
-            for (int n = 0; n < MAx_ITERATIONS; ++n)
+            for (int n = 0; n < MAX_ITERATIONS; ++n)
             {
                 Vector3 d = new Vector3();
                 for (int i = 0; i < numPoints; ++i)
@@ -639,7 +637,7 @@ namespace Skeleton
 
                 // Falls linearly from 1 at the first step to 0.02 at step 49, so later steps move
                 // the point less.
-                float damping = 1.0f - ((float)n) / MAx_ITERATIONS;
+                float damping = 1.0f - ((float)n) / MAX_ITERATIONS;
                 result += d * damping / numPoints;
 
                 if (d.sqrMagnitude * d.sqrMagnitude < threshold)
