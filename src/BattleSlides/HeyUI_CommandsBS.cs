@@ -93,21 +93,21 @@ namespace BattleSlides
 
 		public void DuplicateTextDrawHandler(UIComponent _c)
 		{
-			string text = "d19030";
+			string color = "d19030";
 			// Components from an earlier draw are removed first, so repeated draws do not stack
 			// meshes.
 			PrefabS.RemoveComponentsByEntity(_c.m_entity, true);
 			Vector2[] rect = DebugDraw.GetRect(_c.m_actualWidth, _c.m_actualHeight, Vector2.zero, true, 0);
-			GGData gGData = new GGData(rect);
-			gGData.SetColor(text);
-			Mesh mesh = GeometryGenerator.GenerateFlatMesh(gGData);
-			PrefabC prefabC = PrefabS.AddMeshComponent(_c.m_TC, 0.5f * Vector3.forward, mesh, ResourceManager.GetMaterial(RESOURCE_FRAMEWORK.SolidMat_Material), _c.m_camera, true, false);
-			prefabC.p_gameObject.GetComponent<Renderer>().material.color = DebugDraw.HexToColor(text);
-			gGData = new GGData(rect, DebugDraw.HexToColor(text));
+			GGData ggd = new GGData(rect);
+			ggd.SetColor(color);
+			Mesh flatMesh = GeometryGenerator.GenerateFlatMesh(ggd);
+			PrefabC prefabC = PrefabS.AddMeshComponent(_c.m_TC, 0.5f * Vector3.forward, flatMesh, ResourceManager.GetMaterial(RESOURCE_FRAMEWORK.SolidMat_Material), _c.m_camera, true, false);
+			prefabC.p_gameObject.GetComponent<Renderer>().material.color = DebugDraw.HexToColor(color);
+			ggd = new GGData(rect, DebugDraw.HexToColor(color));
 			// The outline width is 0.2% of screen height, about 2.16 px at 1080 px.
-			Mesh mesh2 = GeometryGenerator.GeneratePathMesh(gGData, (float)Screen.height * 0.002f, Position.Center, true);
-			prefabC = PrefabS.AddMeshComponent(_c.m_TC, Vector3.forward * -1f, mesh2, ResourceManager.GetMaterial(RESOURCE_FRAMEWORK.Line8Mat_Material), _c.m_camera, true, false);
-			prefabC.p_gameObject.GetComponent<Renderer>().material.color = DebugDraw.HexToColor(text);
+			Mesh pathMesh = GeometryGenerator.GeneratePathMesh(ggd, Screen.height * 0.002f, Position.Center, true);
+			prefabC = PrefabS.AddMeshComponent(_c.m_TC, Vector3.forward * -1f, pathMesh, ResourceManager.GetMaterial(RESOURCE_FRAMEWORK.Line8Mat_Material), _c.m_camera, true, false);
+			prefabC.p_gameObject.GetComponent<Renderer>().material.color = DebugDraw.HexToColor(color);
 		}
 
 		public override void OnRewardTweenInFinished()
@@ -194,7 +194,7 @@ namespace BattleSlides
 			// The particle scale follows screen height. On a 1080 px tall screen it is about 45.4,
 			// which gives a start speed of about 181 to 272, a shape radius of about 59 and a
 			// force of about -227 on y.
-			PlayCoinSplashEffect(ResourceManager.GetGameObject(BS_RESOURCE.EffectCoinExplosion_b_GameObject), 0.042f * (float)Screen.height);
+			PlayCoinSplashEffect(ResourceManager.GetGameObject(BS_RESOURCE.EffectCoinExplosion_b_GameObject), 0.042f * Screen.height);
 			SoundS.PlaySingleShot("/Gacha_ItemTextAppear", CameraS.m_mainCamera.transform.position, 1f);
 			// When called by tapping, the pile and coin burst still appear, but without tweens and
 			// without the amount text. The running flags are left unchanged.
@@ -219,11 +219,11 @@ namespace BattleSlides
 
 		private void PlayCoinSplashEffect(GameObject pref, float scale)
 		{
-			Vector3 b = -100f * Vector3.forward + m_rewardResources.m_TC.transform.position;
-			m_coinEffectGameObject = Object.Instantiate(pref, b, Quaternion.identity);
+			Vector3 position = -100f * Vector3.forward + m_rewardResources.m_TC.transform.position;
+			m_coinEffectGameObject = Object.Instantiate(pref, position, Quaternion.identity);
 			// The spawned object is tracked only when it has a ParticleSystem. DestroyParticles
 			// can only remove what was tracked here.
-			if (!(m_coinEffectGameObject.GetComponent<ParticleSystem>() == null))
+			if (m_coinEffectGameObject.GetComponent<ParticleSystem>() != null)
 			{
 				m_coinParticleSystem = m_coinEffectGameObject.GetComponent<ParticleSystem>();
 				ParticleSystem.MainModule main = m_coinParticleSystem.main;
@@ -369,14 +369,14 @@ namespace BattleSlides
 
 		public override void OnRewardTweenInFinished()
 		{
-			UICTextFitted uICTextFitted = new UICTextFitted(m_infoTextsCanvas, Translation.__(m_item.category).ToUpper(), BSUIConfig.GetRewardCategoryFontData());
-			uICTextFitted.SetHeight(0.1f, RelativeTo.ParentWidth);
-			uICTextFitted.SetWidth(8f, RelativeTo.OwnHeight);
-			uICTextFitted.SetVerticalAlign(0.9f);
-			UICTextFitted uICTextFitted2 = new UICTextFitted(m_infoTextsCanvas, Translation.__(GetRarityString(m_item)).ToUpper(), BSUIConfig.GetRarityFontData(m_item.rarity));
-			uICTextFitted2.SetHeight(0.05f, RelativeTo.ParentWidth);
-			uICTextFitted2.SetWidth(8f, RelativeTo.OwnHeight);
-			uICTextFitted2.SetVerticalAlign(0.975f);
+			UICTextFitted categoryText = new UICTextFitted(m_infoTextsCanvas, Translation.__(m_item.category).ToUpper(), BSUIConfig.GetRewardCategoryFontData());
+			categoryText.SetHeight(0.1f, RelativeTo.ParentWidth);
+			categoryText.SetWidth(8f, RelativeTo.OwnHeight);
+			categoryText.SetVerticalAlign(0.9f);
+			UICTextFitted rarityText = new UICTextFitted(m_infoTextsCanvas, Translation.__(GetRarityString(m_item)).ToUpper(), BSUIConfig.GetRarityFontData(m_item.rarity));
+			rarityText.SetHeight(0.05f, RelativeTo.ParentWidth);
+			rarityText.SetWidth(8f, RelativeTo.OwnHeight);
+			rarityText.SetVerticalAlign(0.975f);
 			Update();
 		}
 	}
@@ -392,7 +392,7 @@ namespace BattleSlides
 			m_item = _item;
 			// Finds the first unit whose skin list contains this skin. If no unit has it, null is
 			// passed as the podium name.
-			string text = null;
+			string unitName = null;
 			List<UnitData> units = UnitDatabase.GetUnits();
 			for (int i = 0; i < units.Count; i++)
 			{
@@ -400,18 +400,18 @@ namespace BattleSlides
 				{
 					if (units[i].skinIds[j] == _item.name)
 					{
-						text = units[i].name;
-						// This break leaves only the inner loop, so the outer loop checks text to
+						unitName = units[i].name;
+						// This break leaves only the inner loop, so the outer loop checks unitName to
 						// stop as well.
 						break;
 					}
 				}
-				if (text != null)
+				if (unitName != null)
 				{
 					break;
 				}
 			}
-			m_podiumLayout = new UICUnitPodiumLayout(this, text);
+			m_podiumLayout = new UICUnitPodiumLayout(this, unitName);
 			m_podiumLayout.SetHeight(0.7f, RelativeTo.ParentHeight);
 			m_podiumLayout.SetWidth(0.71428573f, RelativeTo.OwnHeight);
 			m_podiumLayout.SetVerticalAlign(0.33f);

@@ -61,19 +61,19 @@ namespace BattleSlides
             // difference, so it can cover a rank change.
             m_rpPointReward = GameManager.CalculateRPChange(m_battleResultData.playerOldRank, m_battleResultData.playerOldRP, m_battleResultData.playerRank, m_battleResultData.playerRP);
 
-            UIFixedHeightVList uIFixedHeightVList = new UIFixedHeightVList(UIAnchor, 0, "Fixed height VList");
-            uIFixedHeightVList.SetWidth(1.0f, RelativeTo.ParentWidth);
-            uIFixedHeightVList.SetMargins(0.0f, 0.0f, 0.0f, 0.9f, RelativeTo.Siblings);
-            uIFixedHeightVList.SetSpacing(UIManager.DefaultSpacing, RelativeTo.ScreenShortest);
-            uIFixedHeightVList.RemoveDrawHandler();
+            UIFixedHeightVList verticalList = new UIFixedHeightVList(UIAnchor, 0, "Fixed height VList");
+            verticalList.SetWidth(1.0f, RelativeTo.ParentWidth);
+            verticalList.SetMargins(0.0f, 0.0f, 0.0f, 0.9f, RelativeTo.Siblings);
+            verticalList.SetSpacing(UIManager.DefaultSpacing, RelativeTo.ScreenShortest);
+            verticalList.RemoveDrawHandler();
 
-            UIHorizontalList uIHorizontalList = new UIHorizontalList(uIFixedHeightVList, string.Empty);
-            uIHorizontalList.SetHeight(0.08f, RelativeTo.ScreenShortest);
-            uIHorizontalList.SetSpacing(0.04f, RelativeTo.ScreenShortest);
-            uIHorizontalList.RemoveDrawHandler();
+            UIHorizontalList rewardList = new UIHorizontalList(verticalList, string.Empty);
+            rewardList.SetHeight(0.08f, RelativeTo.ScreenShortest);
+            rewardList.SetSpacing(0.04f, RelativeTo.ScreenShortest);
+            rewardList.RemoveDrawHandler();
 
             {
-                m_goldRewardList = new UIHorizontalList(uIHorizontalList, string.Empty);
+                m_goldRewardList = new UIHorizontalList(rewardList, string.Empty);
                 m_goldRewardList.SetHeight(1.0f, RelativeTo.ParentHeight);
                 m_goldRewardList.SetSpacing(0.2f, RelativeTo.OwnHeight);
                 m_goldRewardList.SetHorizontalAlign(0f);
@@ -89,8 +89,7 @@ namespace BattleSlides
                 UICanvas goldGainTextCanvas = new UICanvas(m_goldRewardList, false, string.Empty);
                 goldGainTextCanvas.SetWidth(2f, RelativeTo.ParentHeight);
                 goldGainTextCanvas.RemoveDrawHandler();
-                string text = "0";
-                m_goldGainText = new UICTextFitted(goldGainTextCanvas, text, BSUIConfig.GetGoldFontData());
+                m_goldGainText = new UICTextFitted(goldGainTextCanvas, "0", BSUIConfig.GetGoldFontData());
                 // Gold digits are capped at the RP font size so the two figures side by side don't
                 // differ in scale.
                 m_goldGainText.SetMinMaxFontSize(0f, BSUIConfig.GetRPChangeFontData(true).m_size);
@@ -98,7 +97,7 @@ namespace BattleSlides
             }
 
             {
-                m_rpRewardList = new UIHorizontalList(uIHorizontalList, string.Empty);
+                m_rpRewardList = new UIHorizontalList(rewardList, string.Empty);
                 m_rpRewardList.SetHeight(1.0f, RelativeTo.ParentHeight);
                 m_rpRewardList.SetSpacing(0.2f, RelativeTo.OwnHeight);
                 m_rpRewardList.SetHorizontalAlign(1f);
@@ -125,7 +124,7 @@ namespace BattleSlides
 
             SoundS.PlaySingleShot("/Popup", CameraS.m_mainCamera.transform.position);
 
-            m_progressCanvas = new UICanvas(uIFixedHeightVList, false, string.Empty);
+            m_progressCanvas = new UICanvas(verticalList, false, string.Empty);
             m_progressCanvas.SetHeight(1f, RelativeTo.Siblings);
             m_progressCanvas.SetMargins(0.1f, 0.1f, 0f, 0f, RelativeTo.ParentWidth);
             m_progressCanvas.RemoveDrawHandler();
@@ -173,7 +172,7 @@ namespace BattleSlides
             // Rating and position rows only appear for a player who was already at the top rank.
             if (m_battleResultData.playerOldRank == GameManager.MaxRank())
             {
-                CreateMmrProgressUI(uIFixedHeightVList);
+                CreateMmrProgressUI(verticalList);
             }
 
             // Layout is computed at full size before the blocks are scaled down for their
@@ -231,9 +230,9 @@ namespace BattleSlides
             }
             else
             {
-                UICSpriteFitted p_entity = new UICSpriteFitted(m_rankIconCanvas, SpriteS.GetFrame("deb_gacha_1"));
-                p_entity.SetMargins(0.0f, 0.0f, 0.1f, 0.15f, RelativeTo.OwnHeight);
-                p_entity.SetSharedMaterial(GameManager.m_sharedUIAtlasTransparentMaterial);
+                UICSpriteFitted rankSprite = new UICSpriteFitted(m_rankIconCanvas, SpriteS.GetFrame("deb_gacha_1"));
+                rankSprite.SetMargins(0.0f, 0.0f, 0.1f, 0.15f, RelativeTo.OwnHeight);
+                rankSprite.SetSharedMaterial(GameManager.m_sharedUIAtlasTransparentMaterial);
             }
         }
 

@@ -20,11 +20,11 @@ namespace BattleSlides
             float spacing = 0.04f;
             (UIAnchor as UIVerticalList).SetSpacing(spacing, UIManager.DefaultRelativeTo);
 
-            UIFixedWidthHList uIHorizontalList = new UIFixedWidthHList(UIAnchor, 3, "Horizontal arranger");
-            uIHorizontalList.SetHeight(0.0f, RelativeTo.ScreenWidth);
-            uIHorizontalList.SetSpacing(spacing, UIManager.DefaultRelativeTo);
-            uIHorizontalList.SetHorizontalAlign(0f);
-            uIHorizontalList.RemoveDrawHandler();
+            UIFixedWidthHList horizontalList = new UIFixedWidthHList(UIAnchor, 3, "Horizontal arranger");
+            horizontalList.SetHeight(0.0f, RelativeTo.ScreenWidth);
+            horizontalList.SetSpacing(spacing, UIManager.DefaultRelativeTo);
+            horizontalList.SetHorizontalAlign(0f);
+            horizontalList.RemoveDrawHandler();
 
             int rowCount = 0;
             
@@ -34,18 +34,18 @@ namespace BattleSlides
                 if(rowCount == 3)
                 {
                     rowCount = 0;
-                    uIHorizontalList = new UIFixedWidthHList(UIAnchor, 3, "Horizontal arranger");
-                    uIHorizontalList.SetHeight(0.0f, RelativeTo.ScreenWidth);
-                    uIHorizontalList.SetSpacing(spacing, UIManager.DefaultRelativeTo);
-                    uIHorizontalList.SetHorizontalAlign(0f);
-                    uIHorizontalList.RemoveDrawHandler();
+                    horizontalList = new UIFixedWidthHList(UIAnchor, 3, "Horizontal arranger");
+                    horizontalList.SetHeight(0.0f, RelativeTo.ScreenWidth);
+                    horizontalList.SetSpacing(spacing, UIManager.DefaultRelativeTo);
+                    horizontalList.SetHorizontalAlign(0f);
+                    horizontalList.RemoveDrawHandler();
                 }
 
                 // A field counts as owned when the inventory holds at least one item under the
                 // slide's name.
                 bool playerOwnsField = _inventory.m_playerData.resources.GetItems(_slides[i].m_name).Length > 0;
 
-                UICSlide slide = new UICSlide(uIHorizontalList, _slides[i], playerOwnsField, _slides[i].m_name == _currentSlide);
+                UICSlide slide = new UICSlide(horizontalList, _slides[i], playerOwnsField, _slides[i].m_name == _currentSlide);
                 slide.SetWidth(1.0f, RelativeTo.Siblings);
                 slide.SetHeight(1.4f, RelativeTo.OwnWidth);
                 m_fields.Add(slide);

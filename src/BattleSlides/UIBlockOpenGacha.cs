@@ -245,7 +245,7 @@ namespace BattleSlides
                 TimerS.RemoveComponent(_timerC);
 
                 m_rewardCountText.m_countText.SetText(m_rewardsLeftInGacha.ToString());
-                TweenC p_tweenC = TweenS.AddTransformTween(m_rewardCountText.m_countText.m_TC, TweenedProperty.Scale, TweenStyle.ExpoOut, Vector3.one * 1.35f, Vector3.one, 0.1f, 0f, true);
+                TweenS.AddTransformTween(m_rewardCountText.m_countText.m_TC, TweenedProperty.Scale, TweenStyle.ExpoOut, Vector3.one * 1.35f, Vector3.one, 0.1f, 0f, true);
             });
         }      
     }
