@@ -18,7 +18,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J2_ServerUrlsHoldBaseAndGameKeysAsFullAddresses()
+        public void ServerUrlsHoldBaseAndGameKeysAsFullAddresses()
         {
             Environment.SetEnvironmentVariable("SERVER_BASE", "http://127.0.0.1:9");
             Main.m_currentGame = new GameManager();
@@ -55,7 +55,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J3_FunnelsLogAsOftenAsTheyAreMeantTo()
+        public void FunnelsLogAsOftenAsTheyAreMeantTo()
         {
             string printed = TestPaths.Printed(() =>
             {
@@ -95,7 +95,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J4_LanguageFollowsDeviceThenStoredChoice()
+        public void LanguageFollowsDeviceThenStoredChoice()
         {
             WriteTranslation("en-US", "{\"Gold\": \"Gold\"}");
             WriteTranslation("fr-FR", "{\"Gold\": \"Or\"}");
@@ -128,7 +128,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J4_WithoutDownloadsI18nStaysUnconfigured()
+        public void WithoutDownloadsI18nStaysUnconfigured()
         {
             I18n.availableLocales = null;
             Settings.language = "en-US";
@@ -143,7 +143,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J5_StreamingAssetsAreFoundAndCopiedIntoDownloads()
+        public void StreamingAssetsAreFoundAndCopiedIntoDownloads()
         {
             File.WriteAllText(Path.Combine(m_root, "streaming", "a.txt"), "one\ntwo");
             File.WriteAllBytes(Path.Combine(m_root, "streaming", "b.bin"), new byte[] { 1, 2, 3 });

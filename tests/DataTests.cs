@@ -34,7 +34,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J9_GroupsFromDataLeadToTheirUnitAndSkin()
+        public void GroupsFromDataLeadToTheirUnitAndSkin()
         {
             UnitDatabase.AddSkinDatas(new List<SkinDataObject> { new SkinDataObject { skinID = m_key + "skin", uiAssetName = "knight_frame" } });
             UnitDatabase.AddUnitDatas(new List<UnitDataObject> { new UnitDataObject { name = m_key + "unit", defaultSkinId = m_key + "skin" } });
@@ -147,7 +147,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J10_EveryDescriptorIsRegisteredAndLoadedOnce()
+        public void EveryDescriptorIsRegisteredAndLoadedOnce()
         {
             BS_RESOURCE.Init();
             Assert.True(BS_RESOURCE.initialized);

@@ -60,7 +60,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J13_ResultsCountTheGoldThenFillTheBarThroughARankUpAndEndOnce()
+        public void ResultsCountTheGoldThenFillTheBarThroughARankUpAndEndOnce()
         {
             List<bool> ended = new List<bool>();
             UIBlockBattleResults block = Results(1, 40, 2, 20, ended);
@@ -159,7 +159,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J14_TheLootBoxShowsGoldThenDuplicatesThenItemsFromTheEnd()
+        public void TheLootBoxShowsGoldThenDuplicatesThenItemsFromTheEnd()
         {
             AddUnits();
             PlayerResources rewards = new PlayerResources { coins = 100 };
@@ -258,7 +258,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J15_FieldsStandInRowsOfThreeAndATapSelectsOnlyThatCard()
+        public void FieldsStandInRowsOfThreeAndATapSelectsOnlyThatCard()
         {
             UIBlockFields block = Fields("snow");
             Assert.Equal(new[] { 3, 2 }, block.UIAnchor.m_children.Select(row => row.m_children.Count));

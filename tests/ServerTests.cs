@@ -67,7 +67,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J6_BackupsAreFetchedForOwnAndOtherPlayers()
+        public void BackupsAreFetchedForOwnAndOtherPlayers()
         {
             Serve(false);
             BattleSlides.PlayerData player = new BattleSlides.PlayerData { playerId = "p1", name = "A", sessionId = "s1", locale = "fr", lastLogin = DateTime.Today };
@@ -93,7 +93,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J7_PushTokenReachesServerAndOpenedMessagesBecomeEvents()
+        public void PushTokenReachesServerAndOpenedMessagesBecomeEvents()
         {
             Serve(false);
             PushNotificationManager.Initialize();
@@ -131,7 +131,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J8_FailedCallWithoutFailCallbackShowsMessageAndTapSendsItAgain()
+        public void FailedCallWithoutFailCallbackShowsMessageAndTapSendsItAgain()
         {
             Serve(false);
             BackupProfileData profile = new BackupProfileData();
@@ -161,7 +161,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J8_MaintenanceAndOwnCallbacks()
+        public void MaintenanceAndOwnCallbacks()
         {
             Serve(true);
             BackupProfileData profile = new BackupProfileData();
@@ -185,7 +185,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J8_InformativeMessagesFollowPlayError()
+        public void InformativeMessagesFollowPlayError()
         {
             // BACKUP_NOT_FOUND from the server retries at once, with every kept retry action.
             Serve(false);
@@ -222,7 +222,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J8_TapRunsRetriesInOrderStoreAndBannedMessages()
+        public void TapRunsRetriesInOrderStoreAndBannedMessages()
         {
             List<int> order = new List<int>();
             FailureManager.ThrowServerException(Answered(500, "", null), () => order.Add(1));

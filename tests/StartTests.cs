@@ -51,7 +51,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J1_FirstStartSetsUpAndSendsTheTokenASecondKeepsThem()
+        public void FirstStartSetsUpAndSendsTheTokenASecondKeepsThem()
         {
             Serve(false);
             string persistent = UnityEngine.Application.persistentDataPath;
@@ -78,7 +78,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J1_InMaintenanceTheMessageIsShownAndATapRetries()
+        public void InMaintenanceTheMessageIsShownAndATapRetries()
         {
             Serve(true);
             BattleSlidesMain main = StartGame();

@@ -54,7 +54,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J12_WoodHandlersBuildTheMeshesTheirCommentsDescribe()
+        public void WoodHandlersBuildTheMeshesTheirCommentsDescribe()
         {
             UIMaterialWood wood = new UIMaterialWood();
             float bevel = 0.0054f * 1080;

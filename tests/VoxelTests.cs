@@ -38,7 +38,7 @@ namespace Tests
         }
 
         [Fact]
-        public void J11_AGroundAndASphereMarchedChunkByChunkGiveTheirSurfaces()
+        public void AGroundAndASphereMarchedChunkByChunkGiveTheirSurfaces()
         {
             Level(35, v => (Math.Min((v - CENTRE).magnitude - 5, v.y - 5.25f), Surface(v).Item1));
             HashSet<VoxelMaterial> seen = new HashSet<VoxelMaterial>();
